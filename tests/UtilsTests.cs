@@ -45,10 +45,10 @@ namespace Evritra.Vantage.HardwareScanLegacy.Tests
         }
 
         [Fact]
-        public void FormatTimestampToUtcThrowsOnAMalformedValue()
+        public void FormatTimestampToUtcGivesEmptyForAMalformedValue()
         {
             Assert.Equal("2024-03-05T14:07:09Z", DateUtils.FormatTimestampToUtc("2024-03-05T14:07:09Z"));
-            Assert.Throws<FormatException>(() => DateUtils.FormatTimestampToUtc("not a date"));
+            Assert.Equal(string.Empty, DateUtils.FormatTimestampToUtc("not a date"));
         }
 
         [Fact]
@@ -56,6 +56,20 @@ namespace Evritra.Vantage.HardwareScanLegacy.Tests
         {
             Assert.Equal(new DateTime(2024, 3, 5, 23, 7, 9).ToString(), DateUtils.FormatUtcDate("2024-03-05T14:07:09Z", "Asia/Tokyo"));
             Assert.Equal(string.Empty, DateUtils.FormatUtcDate("2024-03-05T14:07:09Z", "Nowhere/Unknown"));
+
+            // A value without a zone marker is UTC too, whatever the machine's own zone.
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                Environment.SetEnvironmentVariable("TZ", "America/New_York");
+                TimeZoneInfo.ClearCachedData();
+                Assert.Equal(new DateTime(2024, 3, 5, 23, 7, 9).ToString(), DateUtils.FormatUtcDate("2024-03-05 14:07:09", "Asia/Tokyo"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

@@ -150,8 +150,8 @@ namespace Evritra.Vantage.HardwareScanLegacy.Services
                 Logger.Log(Logger.Level.Debug, "[CheckUserSignout] Mutex exists! Waiting for the sign-out event...");
 
                 // Each wait lasts up to 30 seconds, and a timeout loops again after a cancel
-                // check. Acquiring the mutex ends the watch quietly, while an owner that ended
-                // without releasing it raises AbandonedMutexException.
+                // check. Acquiring the mutex ends the watch quietly and releases it, while an owner
+                // that ended without releasing it raises AbandonedMutexException.
                 while (!mutex.WaitOne(30000))
                 {
                     cancellationToken.ThrowIfCancellationRequested();
@@ -160,6 +160,7 @@ namespace Evritra.Vantage.HardwareScanLegacy.Services
 
                 // If we got here, no sign-out occurred, because the main process released the mutex
                 Logger.Log(Logger.Level.Debug, "[CheckUserSignout] The mutex has been signalized, so that means no sign-out occurred!");
+                mutex.ReleaseMutex();
             }
             catch (OperationCanceledException)
             {
@@ -168,6 +169,8 @@ namespace Evritra.Vantage.HardwareScanLegacy.Services
             catch (AbandonedMutexException)
             {
                 Logger.Log(Logger.Level.Debug, "[CheckUserSignout] The mutex has been abandoned! Notifying that a sign-out is about to occur...");
+                // The abandoned wait still acquired the mutex, so it is released here.
+                mutex.ReleaseMutex();
                 // Handlers run here on the watcher thread. The event fires at most once per
                 // instance, since the method returns afterwards.
                 OnUserSignout?.Invoke(this, EventArgs.Empty);

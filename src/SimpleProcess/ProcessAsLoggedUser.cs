@@ -3,7 +3,7 @@
  * its exit code or end it. The constructor fetches that session's user token and duplicates it as
  * a primary token. Start builds a quoted command line from StartInfo and creates the process with
  * that token. The process handle saved by Start drives HasExited, ExitCode, WaitForExit and Kill,
- * and Dispose closes both tokens.
+ * and Dispose closes it and both tokens.
  */
 namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
 {
@@ -76,7 +76,7 @@ namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
         public bool HasExited
         {
             // A zero timeout only polls. The result is true only when the wait returns 0, so an
-            // object that was never started or was killed reports false.
+            // object that was never started reports false.
             get { return this.WaitForExit(0); }
         }
 
@@ -102,10 +102,9 @@ namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
         {
             if (this.Handle != IntPtr.Zero)
             {
-                // The ended process gets exit code 1. The handle is then zeroed, so later calls to
-                // WaitForExit return at once and HasExited reports false.
+                // The ended process gets exit code 1. The handle is kept, so HasExited and ExitCode
+                // still report on the process, and Dispose closes it.
                 NativeMethods.TerminateProcess(this.Handle, 1);
-                this.Handle = IntPtr.Zero;
             }
         }
 
@@ -184,11 +183,16 @@ namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
         // This code added to correctly implement the disposable pattern.
         protected virtual void Dispose(bool disposing)
         {
-            // Runs only once, and closes both token handles whether it is called from Dispose or
-            // from the finalizer.
+            // Runs only once, and closes the process handle and both token handles whether it is
+            // called from Dispose or from the finalizer.
             if (!this.disposedValue)
             {
                 // Free unmanaged resources
+                if (this.Handle != IntPtr.Zero)
+                {
+                    NativeMethods.CloseHandle(this.Handle);
+                }
+
                 if (this.loggedUserToken != IntPtr.Zero)
                 {
                     NativeMethods.CloseHandle(this.loggedUserToken);

@@ -84,13 +84,12 @@ namespace Evritra.Vantage.HardwareScanLegacy.Utils
 
         public static string FormatTimestampToUtc(string timestamp)
         {
-            // Parsing happens before the try, so a malformed timestamp throws to the caller
-            // instead of returning an empty string.
-            var date = DateTime.Parse(timestamp);
             string formattedDate;
 
             try
             {
+                // A malformed timestamp is logged and gives an empty string, like a failed format.
+                var date = DateTime.Parse(timestamp);
                 // A value without an offset is taken as local time and shifted to UTC. It is then
                 // written in ISO 8601 form with a literal Z suffix.
                 formattedDate = date.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
@@ -114,9 +113,9 @@ namespace Evritra.Vantage.HardwareScanLegacy.Utils
 
             try
             {
-                // The parsed value is moved to UTC first, so input with an offset or in local time
-                // still becomes a UTC instant before it is shifted into the target zone.
-                dto = DateTime.Parse(utcDate).ToUniversalTime();
+                // A value without a zone marker is read as UTC, and one with an offset is moved to
+                // UTC, before it is shifted into the target zone.
+                dto = DateTime.Parse(utcDate, null, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal).ToUniversalTime();
                 // An unknown timeZoneId makes FindSystemTimeZoneById throw, and the catch returns
                 // an empty string; the result uses the current culture's default ToString format.
                 convertedDateTime = TimeZoneInfo.ConvertTimeFromUtc(dto.DateTime, TimeZoneInfo.FindSystemTimeZoneById(timeZoneId)).ToString();
