@@ -46,7 +46,7 @@ namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
             // primary token, which process creation needs.
             bool duplicationStatus = NativeMethods.DuplicateTokenEx(
                 this.loggedUserToken,
-                (uint)0,
+                0,
                 ref this.securityAttr,
                 (int)SECURITY_IMPERSONATION_LEVEL.SecurityImpersonation,
                 (int)TOKEN_TYPE.TokenPrimary,
@@ -166,8 +166,7 @@ namespace Evritra.Vantage.HardwareScanLegacy.SimpleProcess
 
             // WaitForSingleObject returns 0 once the process has ended; a timeout or a failure
             // returns another value and so gives false.
-            var exitCode = NativeMethods.WaitForSingleObject(this.Handle, (uint)milliseconds);
-            return exitCode == 0;
+            return NativeMethods.WaitForSingleObject(this.Handle, (uint)milliseconds) == 0;
         }
 
         public void WaitForExit()
