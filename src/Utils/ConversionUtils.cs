@@ -12,10 +12,10 @@ namespace Evritra.Vantage.HardwareScanLegacy.Utils
     {
         public static byte[] HexStringToByteArray(string hexString)
         {
-            int chunk = hexString.Length;
-            byte[] binary = new byte[chunk / 2];
+            int length = hexString.Length;
+            byte[] binary = new byte[length / 2];
 
-            if (chunk % 2 != 0)
+            if (length % 2 != 0)
             {
                 Logger.Log(Logger.Level.Critical, "[HexStringToByteArray] Invalid hex string detected");
                 throw new SecurityException("Invalid hex string detected");
@@ -24,7 +24,7 @@ namespace Evritra.Vantage.HardwareScanLegacy.Utils
             // Each pair is parsed in base 16, so "0aff" gives 0x0A and 0xFF. A non-hex character
             // makes Convert.ToByte throw FormatException, and an empty string returns an empty
             // array.
-            for (int i = 0; i < chunk; i = i + 2)
+            for (int i = 0; i < length; i = i + 2)
             {
                 binary[i / 2] = Convert.ToByte(hexString.Substring(i, 2), 16);
             }
